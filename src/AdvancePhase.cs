@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AdvancePhase : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        Global.championship.AdvancePhase();
+    }
+}

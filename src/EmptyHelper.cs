@@ -1,0 +1,5 @@
+/// <summary>
+/// Declares no members or behaviour.
+/// </summary>
+internal class EmptyHelper {
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class GoToCashShop : MonoBehaviour
+{
+    private NationPickController npcontrol;
+
+    void Start()
+    {
+        npcontrol = FindSceneObjectsOfType(typeof(NationPickController))[0] as NationPickController;
+    }
+
+    void Update()
+    {
+
+    }
+
+    void OnMouseDown()
+    {
+        Invoke("CheckAfterExit", 1f);
+    }
+}
