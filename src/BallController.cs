@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using MatchType = MatchInfo.MatchType;
 
 public class BallController : MonoBehaviour{
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using MatchType = MatchInfo.MatchType;
 
 /// <summary>
 /// Rotates the anchor and this object from drag offsets measured against the press point, using

@@ -103,7 +103,8 @@ public class ChampionshipInfo {
                         phase = ChampionshipPhase.Quarter;
                         AdvanceFromGroup();
                         currentRound = 1;
-                        break;
+                        // Keeps the quarter-final opponent that AdvanceFromGroup set.
+                        return;
                 }
                 // Pre-increment moves to the next opponent: after round 1 it is groupMembers[2],
                 // after round 2 groupMembers[3].

@@ -433,6 +433,13 @@ public class GameController : MonoBehaviour
         ballHitSound.Play();
     }
 
+    private void FireWithoutCam()
+    {
+        ball.Fire(swipeVector, timeTaken, 1);
+        Invoke("MoveKeeper", matchInfo.matchType == MatchInfo.MatchType.FreeKick ? 2 : 0.5f);
+        ballHitSound.Play();
+    }
+
     private void SimulationEnd()
     {
         Invoke("ShotTimeout", 5);

@@ -18,4 +18,10 @@ public class GoToCashShop : MonoBehaviour
     {
         Invoke("CheckAfterExit", 1f);
     }
+
+    void CheckAfterExit()
+    {
+        AdManager.instance.EnteredShop();
+        npcontrol.GetComponentInChildren<SceneFade>().FadeOutAndLoad("CashShopScene");
+    }
 }

@@ -25,6 +25,7 @@ public class Loading : MonoBehaviour
 
         Notifications.Set();
         CashShopController.Init();
+        ScreenCounter.Init();
 
         DontDestroyOnLoad(gameObject);
         bar.Init();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MatchInfo {
 
-    public enum MatchType { FreeKick, Penalty, OneHitChallenge, TimeAttackChallenge };
+    public enum MatchType { FreeKick, Penalty, OneHitChallenge, TimeAttackChallenge, ONLINE };
 
     public MatchType matchType;
     public Nationality player, opponent;

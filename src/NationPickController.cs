@@ -169,7 +169,7 @@ public class NationPickController : MonoBehaviour
                 playerNation = selectedNation;
                 selectedNation = nodes[opponent].nation;
 
-                Global.StartNewMatch(playerNation, selectedNation, Global.gameState == Global.GameState.FreeFree ? MatchInfo.MatchType.FreeFree : MatchInfo.MatchType.FreePenalty, 0);
+                Global.StartNewMatch(playerNation, selectedNation, Global.gameState == Global.GameState.FreeFree ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.Penalty, 0);
 
                 fader.FadeOutAndLoad("GameScene");
             }

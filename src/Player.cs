@@ -18,10 +18,11 @@ public class Player {
     public Nationality currentNation;
 
 	public Player() {
-		// Runs before Load and saves, so the upgrade levels Load reads back are 10.
-		UnlockAllUpgrades ();
-		
+		// Load first, so the saved money and totals are kept; the upgrade levels are then set to 10
+		// and saved.
         Load();
+
+		UnlockAllUpgrades ();
       
 	}
 

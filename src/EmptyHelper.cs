@@ -1,5 +1,0 @@
-/// <summary>
-/// Declares no members or behaviour.
-/// </summary>
-internal class EmptyHelper {
-}
