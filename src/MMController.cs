@@ -54,6 +54,7 @@ public class MMController : MonoBehaviour
         }
 
         optionsEnabled = false;
+        AnalyticsManager.EnteredMenu();
         aboutReturn.SetActive(false);
         currentMenu = main;
     }

@@ -226,7 +226,7 @@ namespace UnityEngine
             copy.transform.localScale = source.transform.localScale;
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localPosition = source.transform.localPosition;
-            if (parent != null) { copy.transform.SetParentRaw(parent); }
+            if (parent != null) { copy.transform.SetParent(parent, false); }
             foreach (Component c in source.components)
                 if (!(c is Transform)) map[c] = copy.AddComponent(c.GetType());
             foreach (Transform child in source.transform) CopyTree(child.gameObject, copy.transform, map);
@@ -248,7 +248,16 @@ namespace UnityEngine
 
         // ---- messages ----
 
+        private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name, int argc)
+        {
+            string key = type.FullName + "." + name + "/" + argc;
+            if (!methods.TryGetValue(key, out MethodInfo found)) methods[key] = found = Lookup(type, name, argc);
+            return found;
+        }
+
+        private static MethodInfo Lookup(Type type, string name, int argc)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

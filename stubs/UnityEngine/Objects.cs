@@ -117,7 +117,7 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value) { EngineHost.Send(this, method, value, true, true); }
 
-        /// <summary>By name, or by path "Parent/Child" from a root object.</summary>
+        /// <summary>By name, or by the end of its path, as "Parent/Child".</summary>
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/');
@@ -127,7 +127,7 @@ namespace UnityEngine
                 Transform t = g.transform;
                 int i = parts.Length - 2;
                 while (i >= 0 && t.parent != null && t.parent.name == parts[i]) { t = t.parent; i--; }
-                if (i < 0 && (parts.Length == 1 || t.parent == null)) return g;
+                if (i < 0) return g;
             }
             return null;
         }

@@ -30,7 +30,13 @@ namespace UnityEngine
             }
         }
 
-        internal void SetParentRaw(Transform p) { parentTransform = p; p.children.Add(this); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (worldPositionStays) { parent = p; return; }
+            if (parentTransform != null) parentTransform.children.Remove(this);
+            parentTransform = p;
+            if (p != null) p.children.Add(this);
+        }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
