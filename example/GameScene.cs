@@ -208,7 +208,7 @@ static class GameScene
         gc.palec.target = Obj("FingerTarget", ui, 0, 0, 0.4f).transform;
         gc.palec.target2 = Obj("FingerTarget2", ui, 0, 0.5f, 0.4f).transform;
 
-        GameObject end = Obj("Endgame", ui, 0, 0, -0.1f);
+        GameObject end = Obj("Endgame", ui, 0, 0, -0.5f);
         var eo = end.Add<EndgameOverlayController>();
         eo.bckd = Obj("EndBackground", end);
         eo.bckd.Paint(Color.black);

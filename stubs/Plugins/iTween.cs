@@ -138,7 +138,7 @@ public class iTween : MonoBehaviour
         }
         if (!begun) Begin();
         elapsed += dt;
-        float t = time <= 0 ? 1 : Mathf.Clamp01(elapsed / time);
+        float t = elapsed >= time - 1e-4f ? 1 : elapsed / time;
         Apply(backwards ? 1 - t : t);
         if (t < 1) return;
         if (loop != LoopType.none)
