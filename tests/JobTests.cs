@@ -1,0 +1,282 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>One test a job of shared/jobs.md, through example/'s host as the player plays it.</summary>
+public class JobTests : GameTest
+{
+    const string Goal = "swipe -200 250 0.2", Wide = "swipe -600 150 0.2", AtKeeper = "swipe 0 200 0.2";
+
+    [Fact]
+    public void StartUpCountsTheLaunchLoadsTheMenuAndShowsTheBanner()
+    {
+        string run = Play("show", "wait 4");
+        Assert.Contains("scene Loading", run);
+        Assert.Contains("Billing: ready", run);
+        Assert.Contains("AdMob: interstitial YOUR_ENTRY_INTERSTITIAL_AD_UNIT_ID received", run);
+        Assert.Contains("AdMob: banner YOUR_BANNER_AD_UNIT_ID", run);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Null(EngineHost.Find("Loading"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LaunchCount"));
+    }
+
+    [Fact]
+    public void MainMenuSwitchesSubmenusHidesContinueAndQuitsOnEscape()
+    {
+        Play("wait 4", "click Free", "wait 0.5");
+        Assert.NotNull(EngineHost.Find("OneHit"));
+        Assert.Null(EngineHost.Find("Championship"));
+        Then("click Back", "wait 0.5", "click Championship", "wait 0.5");
+        Assert.NotNull(EngineHost.Find("NewChampionship"));
+        Assert.Null(EngineHost.Find("Continue"));
+        Then("click Back", "wait 0.5", "click About", "wait 1.5");
+        Assert.NotNull(EngineHost.Find("CloseCredits"));
+        Then("click CloseCredits", "wait 0.5", "key escape");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
+    public void CountryPickLocksNationsThreeToSixteenAndStartsTheChosenMode()
+    {
+        string run = Play("wait 4", "click Free", "wait 0.5", "click FreeKick", "wait 1", "click spain", "click ukraine", "show");
+        Assert.Contains("nothing to click named spain", run);
+        Assert.Contains("NationName: UKRAINE", run);
+        Assert.Contains("Uniform: [ukaraina]", run);
+        Then("click Continue", "wait 1");
+        Assert.Equal("GameScene", Application.loadedLevelName);
+        Assert.Same(Global.nations[1], Global.matchInfo.player);
+        Assert.Equal(MatchInfo.MatchType.FreeKick, Global.matchInfo.matchType);
+        Assert.NotNull(EngineHost.Find("WallMember 1"));
+    }
+
+    [Fact]
+    public void PenaltyShotsScoreMissAndAreSavedByTheKeeper()
+    {
+        Play("wait 4", "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 3", Goal, "wait 1.5");
+        Assert.Equal("GOAL!", Text("GoalText"));
+        Then("wait 2", Wide, "wait 3", AtKeeper, "wait 3");
+        Assert.Equal(new[] { "1", "1", "1" }, new[] { Text("StatGoals"), Text("StatSaves"), Text("StatMisses") });
+        Assert.Equal(1, Global.player.totalBallsGoal);
+        Then("touch Menu");
+        Assert.Equal(0, Time.timeScale);
+        Then("touch ExitYes", "wait 1");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TimeAttackCountsDownAddsASecondForAGoalAndEndsWithTimeIsUp()
+    {
+        Play("wait 4", "click Free", "wait 0.5", "click TimeAttack", "wait 1", "click Continue", "wait 3", Goal, "wait 2");
+        Assert.Equal("58", Text("TimeLeft"));
+        string run = Then("wait 59", "show");
+        Assert.Contains("Result: TIME IS UP", run);
+        Assert.Contains("GoBack: GO BACK TO MAIN MENU", run);
+    }
+
+    [Fact]
+    public void OneHitEndsAtTheFirstSave()
+    {
+        string run = Play("wait 4", "click Free", "wait 0.5", "click OneHit", "wait 1", "click Continue", "wait 3", Goal, "wait 3", AtKeeper, "wait 3", "show");
+        Assert.Contains("Result: YOU LOST", run);
+        Assert.Contains("EndGoals: 1", run);
+        Assert.True(Global.matchInfo.matchEnded);
+    }
+
+    [Fact]
+    public void ChampionshipMatchTakesFiveBallsWithTheOpponentsShotsAndPays()
+    {
+        Play("wait 4", "click Championship", "wait 0.5", "click NewChampionship", "wait 1", "click Continue", "wait 1", "click Continue", "wait 1.5", "click Continue", "wait 3");
+        Then(Goal, "wait 4");
+        Assert.Contains(EngineHost.Find("OpponentShotResult").renderer.material.name, new[] { "OPPONENT SCORED", "OPPONENT MISSED" });
+        int moneyBefore = Global.player.moneys;
+        for (int i = 0; i < 4; i++) Then("wait 3", Goal, "wait 4");
+        string run = Then("wait 4", "show");
+        Assert.Contains("Result: YOU WON", run);
+        Assert.Equal(moneyBefore + Global.matchInfo.rewardedMoneys, Global.player.moneys);
+        Then("touch GoBack", "wait 1");
+        Assert.Equal("ChampionshipScene", Application.loadedLevelName);
+        Assert.Equal(3, Global.championship.groupScores[0]);
+    }
+
+    [Fact]
+    public void ChampionshipIsSavedContinuedAndClearedOnExit()
+    {
+        Play("wait 4", "click Championship", "wait 0.5", "click NewChampionship", "wait 1", "click Continue", "wait 1");
+        string group = Text("Group2Name");
+        Then("click Back", "click SaveAndExit", "wait 1", "click Championship", "wait 0.5", "click Continue", "wait 1");
+        Assert.Equal("ChampionshipScene", Application.loadedLevelName);
+        Assert.Equal(group, Text("Group2Name"));
+        Then("click Back", "click ExitNoSave", "wait 1");
+        Assert.False(Global.CanLoadChampionship());
+    }
+
+    [Fact]
+    public void UpgradeShopSellsALevelWhenAffordableAndSavesOnExit()
+    {
+        Global.player.upgradeControlLevel = 3;
+        Global.player.moneys = 3000;
+        string run = Play("wait 4", "click Shop", "wait 1", "click Control", "show");
+        Assert.Contains("Cost: 2500 G", run);
+        Then("click Buy");
+        Assert.Equal("500", Text("Gold"));
+        Assert.Equal("SolidGreen", EngineHost.Find("Upgrade 3").renderer.material.name);
+        Assert.Equal("SolidRed", EngineHost.Find("Upgrade 4").renderer.material.name);
+        Assert.False(EngineHost.Find("Buy").collider.enabled);
+        Then("click Exit", "wait 1");
+        Assert.Equal(4, PlayerPrefs.GetInt("PlayerControl"));
+    }
+
+    [Fact]
+    public void CashShopSaysOfflineAsksTheStoreOnlineAndUnlocksTeamsOnAPurchase()
+    {
+        string run = Play("wait 4", "click Premium", "wait 1", "offline", "click UnlockTeams", "show");
+        Assert.Contains("OverlayText: Connection is not available", run);
+        run = Then("wait 4", "online", "click DoublePack", "show");
+        Assert.Contains("not paid, cancelled", run);
+        Assert.DoesNotContain("OverlayText", run);
+        CashShopController.onPurchased(Unibiller.GetPurchasableItemById(CashShopController.instance.GetPurchaseIDstring(1)));
+        Assert.Equal(2, PlayerPrefs.GetInt("CashShopStatus"));
+        run = Then("show");
+        Assert.DoesNotContain("UnlockTeams", run);
+        Assert.Contains("DisableAds: NO ADS", run);
+        Then("key escape", "wait 1", "click Free", "wait 0.5", "click Penalty", "wait 1", "click spain");
+        Assert.Equal("SPAIN", Text("NationName"));
+    }
+
+    [Fact]
+    public void HelpFlipsItsPagesAndEscapeGoesBack()
+    {
+        Play("wait 4", "click Help", "wait 1", "click Next");
+        Assert.Equal("2/2", Text("Page"));
+        Assert.True(EngineHost.Find("HelpText1").transform.position.z < 0);
+        Then("click Next");
+        Assert.Equal("1/2", Text("Page"));
+        Then("key escape", "wait 1");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void AdsStayOffAfterThePurchaseThatStopsThem()
+    {
+        PlayerPrefs.SetInt("CashShopStatus", 1);
+        Relaunch();
+        string run = Play("wait 4", "click Premium", "wait 1", "key escape", "wait 1");
+        Assert.DoesNotContain("AdMob", run);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void RatingPromptComesAfterTwoChallengesOfTheFirstLaunchUntilRated()
+    {
+        string[] twoChallenges = { "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 2", "touch Menu", "touch ExitYes", "wait 1" };
+        Play("wait 4");
+        Then(twoChallenges);
+        Then(twoChallenges);
+        Assert.Equal(1, RatingAndroid.promptsShown);
+        EngineHost.Find("AdManager").SendMessage("AppRated");
+        Assert.False(RatingManager.Show());
+        Assert.Equal(1, RatingAndroid.promptsShown);
+        RatingAndroid.promptsShown = 0;
+    }
+
+    [Fact]
+    public void RemindersAreFourWeeklyOnesAtFivePm()
+    {
+        Play("wait 0.1");
+        var days = NotificationsAndroid.scheduled.Select(n => n.first.DayOfWeek).ToArray();
+        Assert.Equal(new[] { DayOfWeek.Friday, DayOfWeek.Saturday, DayOfWeek.Sunday, DayOfWeek.Wednesday }, days);
+        Assert.All(NotificationsAndroid.scheduled, n =>
+        {
+            Assert.Equal(17, n.first.Hour);
+            Assert.True((n.first - DateTime.Now).TotalHours >= 4);
+            Assert.Equal(TimeSpan.FromDays(7).TotalMilliseconds, n.interval);
+        });
+    }
+
+    [Fact]
+    public void AnalyticsStartsAndReportsTheMenu()
+    {
+        GoogleAnalyticsManager.sent.Clear();
+        Play("wait 4");
+        Assert.Equal(new[] { "init YOUR_GOOGLE_ANALYTICS_TRACKING_ID", "screen Menu", "event Main/Main/Main/0" }, GoogleAnalyticsManager.sent);
+    }
+
+    [Fact]
+    public void MoneyAndGoalTotalsSurviveARestart()
+    {
+        Play("wait 4", "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 3", Goal, "wait 3", "touch Menu", "touch ExitYes", "wait 1");
+        Global.player.moneys = 4321;
+        Global.player.Save();
+        Relaunch();
+        Assert.Equal(4321, Global.player.moneys);
+        Assert.Equal(1, Global.player.totalBallsGoal);
+        Assert.Equal(10, Global.player.upgradeSpinningLevel);
+    }
+
+    [Fact]
+    public void ScreenCountersCountGameScreensAcrossLaunches()
+    {
+        string[] penalty = { "wait 4", "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 2" };
+        Play(penalty);
+        Relaunch();
+        Play(penalty);
+        Assert.Equal("0;2;0;0;0", PlayerPrefs.GetString("separatedScreenCountersStart"));
+        Assert.Equal(2, PlayerPrefs.GetInt("globalScreenCounter"));
+    }
+
+    [Fact]
+    public void ScreenShapeShiftsSideElementsByTheUiRange()
+    {
+        SetStatic(typeof(Device), "screenAspect", ScreenRatio.RatioUnset);
+        SetStatic(typeof(Device), "uiRange", 0f);
+        EngineHost.SetScreen(1024, 768, 132);
+        var element = new GameObject("Side");
+        element.SetActive(false);
+        element.AddComponent<UIFloatingElement>().side = true;
+        element.SetActive(true);
+        Assert.Equal(ScreenRatio.Ratio43, Device.ScreenAspect);
+        Assert.Equal(0.76f - 0.57f, element.transform.localPosition.x, 4);
+    }
+
+    [Fact]
+    public void DebugAndEffectHelpersWorkOnTheEngine()
+    {
+        Play("wait 0.1");
+        var root = new GameObject("Ragdoll");
+        root.AddComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "ready");
+        var body = root.AddComponent<Rigidbody>();
+        var rag = root.AddComponent<tmp>();
+        var glow = root.AddComponent<Glow>();
+        root.AddComponent<MeshRenderer>();
+        var hidden = root.AddComponent<DisableAllRenderers>();
+        Then("wait 0.1", "gui RAG");
+        Assert.False(body.isKinematic);
+        Then("gui RENOFF");
+        Assert.False(root.renderer.enabled);
+        Assert.NotEqual(Color.red, root.renderer.material.color);
+        var counter = new GameObject("Counter");
+        counter.AddComponent<TextMesh>();
+        counter.AddComponent<Counter>().Count(true);
+        Then("wait 1");
+        Assert.Equal(1f, float.Parse(counter.GetComponent<TextMesh>().text), 1);
+        var shot = new ShotInfo(Vector3.zero, Vector3.forward, 1, Vector3.zero, 10, Vector2.zero);
+        shot.AdjustByError(0.5f);
+        Assert.NotEqual(Vector3.forward, shot.direction);
+        Assert.Equal(1, shot.direction.magnitude, 3);
+        var keeper = new GameObject("Keeper");
+        keeper.AddComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "throw");
+        keeper.AddComponent<AnimTmp>().DefendAt(new Vector3(1, 0, 0));
+        var hips = new GameObject("Hips").AddComponent<Rigidbody>();
+        hips.useGravity = false;
+        var pull = new GameObject("Attractor").AddComponent<Attractor>();
+        pull.hips = pull.left = pull.right = hips;
+        pull.transform.position = new Vector3(0, 0, 5);
+        new GameObject("Stadium").AddComponent<StadiumWobble>();
+        Then("wait 1.5");
+        Assert.Equal("throw", keeper.GetComponent<Animation>().playing);
+        Assert.Equal(1, keeper.transform.position.x, 3);
+        Assert.True(hips.transform.position.z > 0);
+        Assert.True(Debug.isDebugBuild);
+    }
+}
