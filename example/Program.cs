@@ -12,8 +12,10 @@ public static class Program
 {
     public const string Commands = "wait SECONDS | click NAME | touch NAME | swipe DX DY SECONDS | key escape | gui LABEL | offline | online | show | quit";
 
-    public static int Main()
+    /// <summary>"--seed N" makes the game's random draws repeat from run to run.</summary>
+    public static int Main(string[] args)
     {
+        if (args.Length == 2 && args[0] == "--seed") UnityEngine.Random.seed = int.Parse(args[1]);
         Start();
         Console.WriteLine("commands: " + Commands);
         string line;
