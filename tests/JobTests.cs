@@ -48,6 +48,8 @@ public class JobTests : GameTest
         Assert.Same(Global.nations[1], Global.matchInfo.player);
         Assert.Equal(MatchInfo.MatchType.FreeKick, Global.matchInfo.matchType);
         Assert.NotNull(EngineHost.Find("WallMember 1"));
+        Then("touch Menu", "touch ExitYes", "wait 1", "click Free", "wait 0.5", "click Penalty", "wait 1", "click ShopButton", "wait 2");
+        Assert.Equal("CashShopScene", Application.loadedLevelName);
     }
 
     [Fact]
@@ -55,7 +57,10 @@ public class JobTests : GameTest
     {
         Play("wait 4", "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 3", Goal, "wait 1.5");
         Assert.Equal("GOAL!", Text("GoalText"));
-        Then("wait 2", Wide, "wait 3", AtKeeper, "wait 3");
+        Then("wait 2", "touch Replay", "wait 5.5");
+        BallController ball = EngineHost.Find("Ball").GetComponent<BallController>();
+        Assert.True(ball.isFired && ball.HasMovedForward());
+        Then("touch StopReplay", "wait 0.5", Wide, "wait 3", AtKeeper, "wait 3");
         Assert.Equal(new[] { "1", "1", "1" }, new[] { Text("StatGoals"), Text("StatSaves"), Text("StatMisses") });
         Assert.Equal(1, Global.player.totalBallsGoal);
         Then("touch Menu");
