@@ -194,7 +194,7 @@ public class JobTests : GameTest
         Assert.All(NotificationsAndroid.scheduled, n =>
         {
             Assert.Equal(17, n.first.Hour);
-            Assert.True((n.first - DateTime.Now).TotalHours >= 4);
+            Assert.InRange((n.first - DateTime.Now).TotalHours, 4, 7 * 24 + 4);
             Assert.Equal(TimeSpan.FromDays(7).TotalMilliseconds, n.interval);
         });
     }

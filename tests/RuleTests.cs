@@ -126,6 +126,23 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void AWonFinalShowsTheSummaryPaysTenThousandAndClearsTheSave()
+    {
+        Play("wait 4");
+        ChampionshipInfo c = NewChampionship();
+        for (int i = 0; i < 6; i++) c.AdvancePhase(1, 0);
+        c.Save();
+        Global.gameState = Global.GameState.Normal;
+        Application.LoadLevel("ChampionshipScene");
+        Then("wait 8");
+        Assert.Equal("SUMMARY", Text("Stage"));
+        Assert.Equal(11000, PlayerPrefs.GetInt("PlayerMoney"));
+        Assert.False(Global.CanLoadChampionship());
+        Assert.True(EngineHost.Find("Fireworks").GetComponent<ParticleSystem>().isPlaying);
+        Assert.Null(EngineHost.Find("FaderPlane"));
+    }
+
+    [Fact]
     public void FinishMatchCountsADrawAsALossAndPaysByTier()
     {
         var draw = new MatchInfo(Global.nations[0], Global.nations[1], MatchInfo.MatchType.Penalty, 2) { ballsGoal = 1, opponentGoals = 1 };
