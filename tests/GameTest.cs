@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
             SetStatic(typeof(Unibiller), e, null);
         SetStatic(typeof(AdMobUniversal), "isInterstitialLoaded", false);
         AdMobAndroid.banner = null;
+        RatingAndroid.promptsShown = 0;
         Relaunch();
     }
 

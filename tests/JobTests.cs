@@ -182,7 +182,6 @@ public class JobTests : GameTest
         EngineHost.Find("AdManager").SendMessage("AppRated");
         Assert.False(RatingManager.Show());
         Assert.Equal(1, RatingAndroid.promptsShown);
-        RatingAndroid.promptsShown = 0;
     }
 
     [Fact]
