@@ -182,8 +182,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public int plays;
-        public void Play() { plays++; }
+        public void Play() { }
     }
 
     public class ParticleSystem : Component
