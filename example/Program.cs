@@ -53,7 +53,8 @@ public static class Program
                 EngineHost.Frame();
                 return clicked ? "clicked " + arg : "nothing to click named " + arg;
             case "touch":
-                Vector3? p = ScreenPoint(arg);
+                GameObject target = EngineHost.Find(arg);
+                Vector3? p = target == null ? null : ScreenPoint(target);
                 if (p == null) return "nothing on screen named " + arg;
                 Touch(p.Value, TouchPhase.Began);
                 Touch(p.Value, TouchPhase.Ended);
@@ -106,10 +107,8 @@ public static class Program
     }
 
     /// <summary>Where an object is on the screen, through the camera that sees it.</summary>
-    private static Vector3? ScreenPoint(string name)
+    private static Vector3? ScreenPoint(GameObject g)
     {
-        GameObject g = EngineHost.Find(name);
-        if (g == null) return null;
         foreach (Camera c in (Camera[])UnityEngine.Object.FindSceneObjectsOfType(typeof(Camera)))
             if (Visible(c, g.transform.position)) return c.WorldToScreenPoint(g.transform.position);
         return null;
@@ -125,10 +124,7 @@ public static class Program
     private static bool OnScreen(GameObject g)
     {
         Renderer r = g.renderer;
-        if (r == null || !r.enabled || r.material.color.a < 0.01f) return false;
-        foreach (Camera c in (Camera[])UnityEngine.Object.FindSceneObjectsOfType(typeof(Camera)))
-            if (Visible(c, g.transform.position)) return true;
-        return false;
+        return r != null && r.enabled && r.material.color.a >= 0.01f && ScreenPoint(g) != null;
     }
 
     /// <summary>The scene, every text on screen with its object's name (a button's label under the
