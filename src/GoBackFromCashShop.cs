@@ -20,5 +20,6 @@ public class GoBackFromCashShop : MonoBehaviour
             Application.LoadLevel("MainMenu");
         }
         Global.jumpedToShopFromScene = -1;
+        AdManager.instance.LeftShop();
     }
 }
