@@ -19,6 +19,8 @@ public abstract class GameTest : IDisposable
         Console.SetOut(console);
         EngineHost.SetOnline(true);
         EngineHost.SetScreen(1280, 720, 320);
+        SetStatic(typeof(Device), "screenAspect", ScreenRatio.RatioUnset);
+        SetStatic(typeof(Device), "uiRange", 0f);
         UnityEngine.Random.seed = 7;
         foreach (string e in new[] { "onBillerReady", "onPurchaseComplete", "onPurchaseCancelled", "onPurchaseFailed", "onTransactionsRestored" })
             SetStatic(typeof(Unibiller), e, null);

@@ -209,6 +209,17 @@ public class RuleTests : GameTest
         Assert.DoesNotContain("AdMob", Then("wait 2"));
     }
 
+    [Fact]
+    public void TheCashShopRemovesTheBannerAndLeavingItBringsItBack()
+    {
+        Play("wait 4", "click Premium", "wait 1");
+        Assert.Null(AdMobAndroid.banner);
+        Assert.False(AdMobUniversal.canShowInterstitial);
+        Then("click Back", "wait 1");
+        Assert.Equal("YOUR_BANNER_AD_UNIT_ID Phone320x50 TopCenter", AdMobAndroid.banner);
+        Assert.True(AdMobUniversal.canShowInterstitial);
+    }
+
     [Theory]
     [InlineData(2048, 1536, 132, "Tablet728x90")]
     [InlineData(1280, 720, 320, "Phone320x50")]
@@ -240,8 +251,6 @@ public class RuleTests : GameTest
     [InlineData(1000, 1000, ScreenRatio.Ratio43, 0.76f)]
     public void AspectClassesAndUiRanges(int width, int height, ScreenRatio ratio, float range)
     {
-        SetStatic(typeof(Device), "screenAspect", ScreenRatio.RatioUnset);
-        SetStatic(typeof(Device), "uiRange", 0f);
         EngineHost.SetScreen(width, height, 300);
         Assert.Equal(range, Device.UIRange);
         Assert.Equal(ratio, Device.ScreenAspect);
