@@ -120,7 +120,7 @@ static class GameScene
         Camera uiCam = Cam("UI Camera", 0, 50, 0, true);
         GameObject ui = uiCam.gameObject;
 
-        GameObject knob = Obj("CameraControl", ui, 7, -4.2f, 1);
+        GameObject knob = Obj("CameraControl", ui, 5.7f, -4.2f, 1);
         knob.layer = CameraLayer;
         knob.Paint(Color.white);
         knob.Box(0.6f, 0.6f, 0.05f);
@@ -156,16 +156,19 @@ static class GameScene
 
         gc.menuButtons = new[]
         {
-            UIButton("Menu", ui, -7, 4, 1, "MENU", "BackToMainAction"),
-            UIButton("Reset", ui, -5, 4, 1, "RESET", "ResetAction"),
-            UIButton("Help", ui, -3, 4, 1, "HELP", "HideHelpAction"),
-            UIButton("Upgrade", ui, 3, 4, 1, "UPGRADE", "UpgradeAction"),
-            UIButton("Replay", ui, 5, 4, 1, "REPLAY", "ReplayLast"),
-            UIButton("StopReplay", ui, 5, 3.3f, 1, "END REPLAY", "StopReplay"),
+            UIButton("Menu", ui, -5.7f, 4, 1, "MENU", "BackToMainAction"),
+            UIButton("Reset", ui, -4.1f, 4, 1, "RESET", "ResetAction"),
+            UIButton("Help", ui, -2.5f, 4, 1, "HELP", "HideHelpAction"),
+            UIButton("Upgrade", ui, 2.5f, 4, 1, "UPGRADE", "UpgradeAction"),
+            UIButton("Replay", ui, 4.1f, 4, 1, "REPLAY", "ReplayLast"),
+            UIButton("StopReplay", ui, 4.1f, 3.3f, 1, "END REPLAY", "StopReplay"),
         };
-        GameObject cashButtons = Obj("CashShopButtons", ui, 7, 4, 1);
+        GameObject cashButtons = Obj("CashShopButtons", ui, 5.7f, 4, 1);
         gc.cashShopButton = cashButtons.transform;
         UIButton("CashShop", cashButtons, 0, 0, 0, "PREMIUM", "GoToCashShopAction");
+        // The side columns, in view on a 4:3 screen too, float out by the screen's UI range: the left one to the left.
+        foreach (GameUIButton b in gc.menuButtons) b.gameObject.Add<UIFloatingElement>().side = b.transform.localPosition.x > 0;
+        cashButtons.Add<UIFloatingElement>().side = true;
 
         gc.exitOverlay = Obj("ExitOverlay", ui, 0, 0, -0.2f).transform;
         Text("ExitText", gc.exitOverlay.gameObject, 0, 1, 0, "QUIT TO THE MAIN MENU?");
