@@ -12,11 +12,22 @@ public static class Program
 {
     public const string Commands = "wait SECONDS | click NAME | touch NAME | swipe DX DY SECONDS | key escape | gui LABEL | offline | online | show | quit";
 
-    /// <summary>"--seed N" makes the game's random draws repeat from run to run.</summary>
+    /// <summary>"--seed N" makes the game's random draws repeat from run to run, "--screen W H DPI"
+    /// sets the device's screen, "--scene NAME" starts at that scene instead of Loading.</summary>
     public static int Main(string[] args)
     {
-        if (args.Length == 2 && args[0] == "--seed") UnityEngine.Random.seed = int.Parse(args[1]);
-        Start();
+        string scene = null;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--seed") UnityEngine.Random.seed = int.Parse(args[++i]);
+            else if (args[i] == "--scene") scene = args[++i];
+            else if (args[i] == "--screen")
+            {
+                EngineHost.SetScreen(int.Parse(args[i + 1]), int.Parse(args[i + 2]), Number(args[i + 3]));
+                i += 3;
+            }
+        }
+        Start(scene);
         Console.WriteLine("commands: " + Commands);
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
@@ -30,12 +41,12 @@ public static class Program
 
     private static bool registered;
 
-    /// <summary>Registers the scenes once and loads the first.</summary>
-    public static void Start()
+    /// <summary>Registers the scenes once and loads the first, or the one named.</summary>
+    public static void Start(string scene = null)
     {
         if (!registered) Scenes.Register();
         registered = true;
-        EngineHost.Boot();
+        EngineHost.Boot(scene);
     }
 
     /// <summary>Runs one command and returns the answer.</summary>

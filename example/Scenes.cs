@@ -17,6 +17,7 @@ static class Scenes
         EngineHost.RegisterScene("ShopScene", Shop);
         EngineHost.RegisterScene("CashShopScene", CashShop);
         EngineHost.RegisterScene("HelpScene", Help);
+        EngineHost.RegisterScene("Debug", DebugScene.Build);
     }
 
     static void Loading()

@@ -40,15 +40,15 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
-        /// <summary>Destroys everything, the kept objects included, and loads the first scene.</summary>
-        public static void Boot()
+        /// <summary>Destroys everything, the kept objects included, and loads the first scene, or the one named.</summary>
+        public static void Boot(string scene = null)
         {
             foreach (GameObject g in Objects()) { g.kept = false; DestroyNow(g); }
             objects.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear(); keysDown.Clear(); Errors.Clear();
             Input.touches = new Touch[0];
             Time.timeScale = 1;
             QuitRequested = false;
-            LoadScene(scenes[0].Key);
+            LoadScene(scene ?? scenes[0].Key);
         }
 
         public static void Run(float seconds)
