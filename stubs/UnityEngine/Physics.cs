@@ -26,8 +26,10 @@ namespace UnityEngine
 
         public void Sleep() { sleeping = true; }
 
+        /// <summary>A kinematic body takes no force.</summary>
         public void AddForce(Vector3 force, ForceMode mode)
         {
+            if (kinematic) return;
             sleeping = false;
             velocity += mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime / mass;
         }
@@ -36,7 +38,7 @@ namespace UnityEngine
 
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
-        public void AddTorque(Vector3 torque) { sleeping = false; angularVelocity += torque * Time.fixedDeltaTime / mass; }
+        public void AddTorque(Vector3 torque) { if (kinematic) return; sleeping = false; angularVelocity += torque * Time.fixedDeltaTime / mass; }
     }
 
     public abstract class Collider : Component
