@@ -230,57 +230,42 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void ScreenShapeShiftsSideElementsByTheUiRange()
+    public void ScreenShapeFloatsTheGameScreensSideButtonsOutOnATablet()
     {
-        SetStatic(typeof(Device), "screenAspect", ScreenRatio.RatioUnset);
-        SetStatic(typeof(Device), "uiRange", 0f);
-        EngineHost.SetScreen(1024, 768, 132);
-        var element = new GameObject("Side");
-        element.SetActive(false);
-        element.AddComponent<UIFloatingElement>().side = true;
-        element.SetActive(true);
-        Assert.Equal(ScreenRatio.Ratio43, Device.ScreenAspect);
-        Assert.Equal(0.76f - 0.57f, element.transform.localPosition.x, 4);
+        EngineHost.SetScreen(2048, 1536, 264);
+        string run = Play("wait 4", "click Free", "wait 0.5", "click Penalty", "wait 1", "click Continue", "wait 1");
+        Assert.Contains("AdMob: banner YOUR_BANNER_AD_UNIT_ID Tablet728x90", run);
+        Assert.Equal(-5.7f - 0.19f, EngineHost.Find("Menu").transform.localPosition.x, 4);
+        Assert.Equal(5.7f + 0.19f, EngineHost.Find("CashShopButtons").transform.localPosition.x, 4);
+        Then("touch Menu");
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]
-    public void DebugAndEffectHelpersWorkOnTheEngine()
+    public void DebugSceneHoldsTheHelpersAndItsButtonsActOnIt()
     {
-        Play("wait 0.1");
-        var root = new GameObject("Ragdoll");
-        root.AddComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "ready");
-        var body = root.AddComponent<Rigidbody>();
-        var rag = root.AddComponent<tmp>();
-        var glow = root.AddComponent<Glow>();
-        root.AddComponent<MeshRenderer>();
-        var hidden = root.AddComponent<DisableAllRenderers>();
-        Then("wait 0.1", "gui RAG");
-        Assert.False(body.isKinematic);
-        Then("gui RENOFF");
-        Assert.False(root.renderer.enabled);
-        Assert.NotEqual(Color.red, root.renderer.material.color);
-        var counter = new GameObject("Counter");
-        counter.AddComponent<TextMesh>();
-        counter.AddComponent<Counter>().Count(true);
-        Then("wait 1");
-        Assert.Equal(1f, float.Parse(counter.GetComponent<TextMesh>().text), 1);
-        var shot = new ShotInfo(Vector3.zero, Vector3.forward, 1, Vector3.zero, 10, Vector2.zero);
-        shot.AdjustByError(0.5f);
-        Assert.NotEqual(Vector3.forward, shot.direction);
-        Assert.Equal(1, shot.direction.magnitude, 3);
-        var keeper = new GameObject("Keeper");
-        keeper.AddComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "throw");
-        keeper.AddComponent<AnimTmp>().DefendAt(new Vector3(1, 0, 0));
-        var hips = new GameObject("Hips").AddComponent<Rigidbody>();
-        hips.useGravity = false;
-        var pull = new GameObject("Attractor").AddComponent<Attractor>();
-        pull.hips = pull.left = pull.right = hips;
-        pull.transform.position = new Vector3(0, 0, 5);
-        new GameObject("Stadium").AddComponent<StadiumWobble>();
-        Then("wait 1.5");
+        Program.Start("Debug");
+        string run = Then("wait 1.5");
+        Assert.Contains("AdMobUnityActivity.showAd()", run);
+        Assert.Contains("shot direction (0.00, 0.00, 1.00)", run);
+        Assert.Contains("shot direction after an error of 0.5: (", run);
+        Assert.DoesNotContain("error of 0.5: (0.00, 0.00, 1.00)", run);
+        Assert.Equal(1.5f, float.Parse(Text("Counter")), 1);
+        Assert.Equal("REWARD: 500 GOLD", Text("RewardText"));
+        GameObject keeper = EngineHost.Find("DebugKeeper");
         Assert.Equal("throw", keeper.GetComponent<Animation>().playing);
         Assert.Equal(1, keeper.transform.position.x, 3);
-        Assert.True(hips.transform.position.z > 0);
-        Assert.True(Debug.isDebugBuild);
+        Assert.NotEqual(new Vector3(0, 0, 50), EngineHost.Find("Stadium").transform.position);
+        Assert.NotEqual(Color.red, EngineHost.Find("GlowingSign").renderer.material.color);
+        Rigidbody hips = EngineHost.Find("Hips").rigidbody;
+        Vector3 start = hips.position;
+        Assert.True(hips.isKinematic);
+        Then("gui RAG", "wait 0.2", "gui RENOFF");
+        Assert.False(hips.isKinematic);
+        Assert.NotEqual(start, hips.position);
+        Assert.False(EngineHost.Find("GlowingSign").renderer.enabled);
+        Then("click RewardPopup");
+        Assert.Null(EngineHost.Find("RewardPopup"));
+        Assert.Equal(1, Time.timeScale);
     }
 }
