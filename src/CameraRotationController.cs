@@ -52,6 +52,7 @@ public class CameraRotationController : MonoBehaviour {
 		angleX = currentRot.x;
 		angleY = currentRot.y;
 	    initialRotation = transform.localRotation;
+		baseColor = renderer.material.color;
 	}
 
 	private void Start () {
@@ -103,6 +104,8 @@ public class CameraRotationController : MonoBehaviour {
 
 	public void ChangeAnchorPos(Vector3 newPos, float distanceFromGoal) {
 		initialAnchorPos = newPos;
+		shotAnchorPos = newPos;
+		shotAnchorPos.z += 1;
 
 		anchor.position = newPos;
 		

@@ -418,9 +418,10 @@ public class ChampionshipInfo {
 
     public void BuildFinalLadder() {
         // Semi slots 0-1 feed final slot 0 and 2-3 final slot 1; the other finalist is a random
-        // winner of the other semi pair.
+        // winner of the other semi pair. After a semi-final loss the slot goes to the opponent that
+        // beat the player.
         playerLadderPos /= 2;
-        final[playerLadderPos] = playerNation;
+        final[playerLadderPos] = eliminated ? currentOpponent : playerNation;
         if (playerLadderPos == 0) {
             final[1] = Random.Range(0, 2) == 0 ? semi[2] : semi[3];
             currentOpponent = final[1];

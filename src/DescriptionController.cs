@@ -38,7 +38,7 @@ public class DescriptionController : MonoBehaviour {
     public void UpgradeCurrent() {
         if (selectedUpgrade) {
             selectedUpgrade.Upgrade();
+            upgradeButton.Toggle(selectedUpgrade.CanUpgrade());
         }
-        upgradeButton.Toggle(selectedUpgrade.CanUpgrade());
     }
 }

@@ -99,6 +99,7 @@ public class NationPickController : MonoBehaviour
 
     void PickOpponent()
     {
+        playerNation = selectedNation;
         pickingPlayer = false;
         
         nationSelected = false;

@@ -43,6 +43,10 @@ public class JobTests : GameTest
         Assert.Contains("nothing to click named spain", run);
         Assert.Contains("NationName: UKRAINE", run);
         Assert.Contains("Uniform: [ukaraina]", run);
+        var pick = (NationPickController)UnityEngine.Object.FindSceneObjectsOfType(typeof(NationPickController))[0];
+        Call(pick, "PickOpponent");
+        Call(pick, "BackToPickingPlayer");
+        Assert.Equal("UKRAINE", Text("NationName"));
         Then("click Continue", "wait 1");
         Assert.Equal("GameScene", Application.loadedLevelName);
         Assert.Same(Global.nations[1], Global.matchInfo.player);
@@ -121,7 +125,7 @@ public class JobTests : GameTest
     {
         Global.player.upgradeControlLevel = 3;
         Global.player.moneys = 3000;
-        string run = Play("wait 4", "click Shop", "wait 1", "click Control", "show");
+        string run = Play("wait 4", "click Shop", "wait 1", "click Buy", "click Control", "show");
         Assert.Contains("Cost: 2500 G", run);
         Then("click Buy");
         Assert.Equal("500", Text("Gold"));

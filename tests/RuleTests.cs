@@ -89,6 +89,11 @@ public class RuleTests : GameTest
         c.AdvancePhase(0, 1);
         Assert.Equal(ChampionshipInfo.ChampionshipPhase.Finished, c.phase);
         Assert.True(c.eliminated);
+        c = NewChampionship();
+        for (int i = 0; i < 4; i++) c.AdvancePhase(3, 0);
+        Nationality semiOpponent = c.currentOpponent;
+        c.AdvancePhase(0, 1);
+        Assert.Same(semiOpponent, c.final[c.playerLadderPos]);
     }
 
     [Fact]
@@ -263,6 +268,18 @@ public class RuleTests : GameTest
         Assert.False(Game().ball.isFired);
         Then("swipe 0 200 0.2", "wait 1");
         Assert.True(Game().ball.isFired);
+    }
+
+    [Fact]
+    public void TheCameraControlGetsItsColourBackAndAFreeKickCameraMovesOnFromTheBallsSpot()
+    {
+        Play("wait 4", "click Free", "wait 0.5", "click FreeKick", "wait 1", "click Continue", "wait 3", "touch CameraControl");
+        Assert.Equal(Color.white, EngineHost.Find("CameraControl").renderer.material.color);
+        Vector3 spot = EngineHost.Find("CameraAnchor").transform.position;
+        Then("swipe -150 200 0.2", "wait 2.9");
+        Vector3 moved = EngineHost.Find("CameraAnchor").transform.position;
+        Assert.Equal(spot.x, moved.x);
+        Assert.InRange(moved.z, spot.z + 0.5f, spot.z + 1);
     }
 
     static GameController Game() { return (GameController)UnityEngine.Object.FindSceneObjectsOfType(typeof(GameController))[0]; }
