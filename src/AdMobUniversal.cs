@@ -187,7 +187,7 @@ public static class AdMobUniversal
             case AdMobAdType.SmartBannerPortrait:
                 return AdMobAndroidAd.SmartBanner_Portrait;
             case AdMobAdType.SmartBannerLandscape:
-                return AdMobAndroidAd.SmartBanner_Portrait;
+                return AdMobAndroidAd.SmartBanner_Landscape;
             // Unlisted types fall back to the phone banner.
             default:
                 return AdMobAndroidAd.Phone320x50;

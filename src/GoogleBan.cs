@@ -21,12 +21,14 @@ public class GoogleBan
     public static void hideBanner()
     {
         initMePlease();
-        adMobJavaClass.CallStatic("hideAd");
+        if (adMobJavaClass != null)
+            adMobJavaClass.CallStatic("hideAd");
     }
 
     public static void showBanner()
     {
         initMePlease();
-        adMobJavaClass.CallStatic("showAd");
+        if (adMobJavaClass != null)
+            adMobJavaClass.CallStatic("showAd");
     }
 }

@@ -152,7 +152,7 @@ public class MMController : MonoBehaviour
     {
         aboutMenu.animation.Play("animCreditsMoveOut");
         aboutReturn.SetActive(false);
-        SwitchTo("Main");
+        Invoke("BackAction", aboutMenu.animation["animCreditsMoveOut"].length);
     }
 
     void ActiveAboutReturn()

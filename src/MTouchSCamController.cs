@@ -38,7 +38,7 @@ public class MTouchSCamController : MonoBehaviour
         {
             foreach (GameObject go in managedTouches.Values)
             {
-                if (go) go.SendMessage("TouchUp"); // Send TouchUp message
+                if (go) go.SendMessage("OnTouchUp"); // Send OnTouchUp message
             }
 
             managedTouches.Clear();

@@ -32,7 +32,7 @@ public class JobTests : GameTest
         Assert.Null(EngineHost.Find("Continue"));
         Then("click Back", "wait 0.5", "click About", "wait 1.5");
         Assert.NotNull(EngineHost.Find("CloseCredits"));
-        Then("click CloseCredits", "wait 0.5", "key escape");
+        Then("click CloseCredits", "wait 1.5", "key escape");
         Assert.True(EngineHost.QuitRequested);
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public enum AdMobAdPlacement { TopLeft, TopCenter, TopRight, Centered, BottomLeft, BottomCenter, BottomRight }
 
-public enum AdMobAndroidAd { Phone320x50, Tablet300x250, Tablet468x60, Tablet728x90, SmartBanner_Portrait }
+public enum AdMobAndroidAd { Phone320x50, Tablet300x250, Tablet468x60, Tablet728x90, SmartBanner_Portrait, SmartBanner_Landscape }
 
 public static class AdMobAndroidManager
 {
