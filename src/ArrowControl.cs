@@ -29,7 +29,7 @@ public class ArrowControl : MonoBehaviour {
 
     private void MakeInvis() {
         foreach (Renderer rend in GetComponentsInChildren<Renderer>()) {
-            rend.renderer.enabled = false;
+            rend.enabled = false;
         }
         this.enabled = false;
     }

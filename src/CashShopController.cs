@@ -184,15 +184,15 @@ private int     pendingASRequest = -1;
 
     public static void onPurchased(PurchasableItem item)
     {
-        if ((object)item == (object)disableAds)
+        if (item == disableAds)
         {
             instance.TransactionSuccesful("0");
         }
-        else if ((object)item == (object)unlockTeams)
+        else if (item == unlockTeams)
         {
             instance.TransactionSuccesful("1");
         }
-        else if ((object)item == (object)doublePack)
+        else if (item == doublePack)
         {
             instance.TransactionSuccesful("2");
         }

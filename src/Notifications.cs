@@ -53,7 +53,7 @@ public static class Notifications {
         // same day gives 0.
         int daysTilNextInstance = ((int)dayOfWeek - (int)dt.DayOfWeek + 7) % 7;
         
-        DateTime ret = dt.AddDays((double)daysTilNextInstance);
+        DateTime ret = dt.AddDays(daysTilNextInstance);
         // Keeps the date, sets the time to the given hour sharp, and keeps the Kind of
         // DateTime.Now.
         return new DateTime(ret.Year, ret.Month, ret.Day, hour, 0, 0, 0, ret.Kind);

@@ -42,11 +42,11 @@ public class PaluchControler : MonoBehaviour {
 		
 		if(matchInfo.matchType == MatchInfo.MatchType.TimeAttackChallenge)
 		{
-			transform.position = Vector3.Lerp(transform.position, target2.position,(float)i/50f);
+			transform.position = Vector3.Lerp(transform.position, target2.position,i/50f);
 		}
 		else
 		{
-			transform.position = Vector3.Lerp(transform.position, target.position,(float)i/50f);
+			transform.position = Vector3.Lerp(transform.position, target.position,i/50f);
 		}
 		
 		i++;

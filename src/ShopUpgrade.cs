@@ -44,7 +44,7 @@ public class ShopUpgrade : MonoBehaviour {
             temp.transform.localPosition = new Vector3(padding + totalSpace * i / nodeNum, 0f, 0f);
             temp.name = "Upgrade " + i;
             // The first currentLevel nodes are green, the rest red.
-            temp.PaintNode((currentLevel > i) ? true : false);
+            temp.PaintNode(currentLevel > i);
             nodes[i] = temp;
         }
 
