@@ -129,10 +129,8 @@ public class GameController : MonoBehaviour
 
     private void Start()
     {
-        //インクルメント＆文字列化
+        //インクルメント
         ScreenCounter.IncreaseScreenCounterStart();
-        string stringCountAsS = ScreenCounter.GetCurrentScreenCounterString;
-        int counttest = ScreenCounter.GetCurrentScreenCounterStart;
 
         if (Global.sceneAddCounter != 4)
         {
@@ -168,8 +166,7 @@ public class GameController : MonoBehaviour
                 ballPoint = ball.transform.position;
                 break;
         }
-        Transform ballTrans = ball.transform;
-        sim.transform.position = ballTrans.position = ballPoint;
+        sim.transform.position = ball.transform.position = ballPoint;
         distanceFromGoal = Vector3.Distance(ball.transform.position, keeper.transform.position);
 
         camController.ChangeAnchorPos(ball.transform.position - ballToCamOffset, distanceFromGoal);
@@ -794,10 +791,8 @@ public class GameController : MonoBehaviour
 
     private void FinishGame()
     {
-        //インクルメント＆文字列化
+        //インクルメント
         ScreenCounter.IncreaseScreenCounterEnd();
-        string stringCountAsS = ScreenCounter.GetCurrentScreenCounterString;
-        int counttest = ScreenCounter.GetCurrentScreenCounterEnd;
 
         matchInfo.FinishMatch();
         if (matchInfo.matchType == MatchInfo.MatchType.OneHitChallenge)

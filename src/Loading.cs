@@ -15,9 +15,7 @@ public class Loading : MonoBehaviour
     void Awake()
     {
         instance = this;
-        int sceneLoadCounter = PlayerPrefs.GetInt("LaunchCount", 0);
-        sceneLoadCounter++;
-        launchCount = sceneLoadCounter;
+        launchCount = PlayerPrefs.GetInt("LaunchCount", 0) + 1;
         PlayerPrefs.SetInt("LaunchCount", launchCount);
 
         RatingManager.Init();
