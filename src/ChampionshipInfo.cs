@@ -296,88 +296,88 @@ public class ChampionshipInfo {
     }
 
     /// <summary>
-    /// secondHighestScore and thirdHighestScore hold group slot indices; 0 is the player. The
+    /// winnerSlot and runnerUpSlot hold group slot indices; 0 is the player. The
     /// player's score gets +1, and since all scores are multiples of 3, ties go to the player.
     /// Example: scores 6, 9, 3, 0 give playerScore 7; only slot 1 beats it, so the player qualifies
     /// second behind slot 1.
     /// </summary>
     public void AdvanceFromGroup() {
         int playerScore = groupScores[0] + 1;
-        int secondHighestScore = 0;
-        int thirdHighestScore = 0;
+        int winnerSlot = 0;
+        int runnerUpSlot = 0;
         int maxScore = playerScore;
         int max2Score = playerScore;
 
 
         for (int i = 0; i < 4; i++) {
             if (groupScores[i] > maxScore) {
-                secondHighestScore = i;
+                winnerSlot = i;
                 maxScore = groupScores[i];
             }
         }
 
         for (int i = 0; i < 4; i++) {
-            if (i != secondHighestScore && groupScores[i] > max2Score) {
-                thirdHighestScore = i;
+            if (i != winnerSlot && groupScores[i] > max2Score) {
+                runnerUpSlot = i;
                 max2Score = groupScores[i];
             }
         }
 
         // When no team beats the player both stay 0, and a random slot 1..3 becomes the other
         // qualifier regardless of its points.
-        while (secondHighestScore == thirdHighestScore) {
-            thirdHighestScore = Random.Range(0, 4);
+        while (winnerSlot == runnerUpSlot) {
+            runnerUpSlot = Random.Range(0, 4);
         }
 
         // Two other teams ahead means the player is out; the ladder is not built in this branch.
-        if (secondHighestScore != 0 && thirdHighestScore != 0) {
+        if (winnerSlot != 0 && runnerUpSlot != 0) {
             eliminated = true;
-            groupWinner = groupMembers[secondHighestScore];
-            currentOpponent = groupMembers[thirdHighestScore];
+            groupWinner = groupMembers[winnerSlot];
+            currentOpponent = groupMembers[runnerUpSlot];
         }
         else {
             // Group letter and place set the ladder slot, first/second: A 0/5, B 4/1, C 2/7, D
             // 6/3, so each group winner is paired with another group's runner-up.
             switch (groupName) {
                 case "A":
-                    if (secondHighestScore == 0) {
+                    if (winnerSlot == 0) {
                         playerLadderPos = 0;
                     }
-                    else if (thirdHighestScore == 0){
+                    else if (runnerUpSlot == 0){
                         playerLadderPos = 5;
                     }
                     break;
                 case "B":
                     
-                    if (secondHighestScore == 0) {
+                    if (winnerSlot == 0) {
                         playerLadderPos = 4;
                     }
-                    else if (thirdHighestScore == 0){
+                    else if (runnerUpSlot == 0){
                         playerLadderPos = 1;
                     }
                     break;
                 case "C":
 
-                    if (secondHighestScore == 0) {
+                    if (winnerSlot == 0) {
                         playerLadderPos = 2;
                     }
-                    else if (thirdHighestScore == 0){
+                    else if (runnerUpSlot == 0){
                         playerLadderPos = 7;
                     }
                     break;
                 case "D":
                 
-                    if (secondHighestScore == 0) {
+                    if (winnerSlot == 0) {
                         playerLadderPos = 6;
                     }
-                    else if (thirdHighestScore == 0){
+                    else if (runnerUpSlot == 0){
                         playerLadderPos = 3;
                     }
                     break;
             }
 
             // The opponent is the group's other qualifier.
-            currentOpponent = groupMembers[thirdHighestScore == 0 ? secondHighestScore : thirdHighestScore];
+            currentOpponent = groupMembers[runnerUpSlot == 0 ? winnerSlot : runnerUpSlot];
 
             StartLadder();
         }

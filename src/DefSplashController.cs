@@ -5,7 +5,7 @@ public class DefSplashController : MonoBehaviour {
 	public GameObject ball;
 	
 	private Vector3 initialBallPos;
-	private Quaternion initialBallTransform;
+	private Quaternion initialBallRotation;
 	
 	private bool isPlaying;
 	
@@ -14,7 +14,7 @@ public class DefSplashController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		initialBallPos = ball.transform.localPosition;
-		initialBallTransform = ball.transform.rotation;
+		initialBallRotation = ball.transform.rotation;
 		Hide();
 	}
 	
@@ -46,7 +46,7 @@ public class DefSplashController : MonoBehaviour {
 	void Hide()
 	{
 		transform.localPosition = new Vector3(mainAnchor.localPosition.x,mainAnchor.localPosition.y, -2f);
-		ball.transform.rotation = initialBallTransform;
+		ball.transform.rotation = initialBallRotation;
 		enabled = false;
 		isPlaying = false;
 	}

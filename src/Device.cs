@@ -30,20 +30,20 @@ public static class Device {
             height		= Screen.width;
             width		= Screen.height;
         }
-        float temp = width / height;
+        float ratio = width / height;
         ScreenRatio currentRatio = ScreenRatio.RatioUnset;
         // Example: 1920x1080 gives 1.78, so 16:9 with range 0.57. 2048x1536 gives 1.33, so 4:3
         // with range 0.76. Ratios below 1.32 fall to the 4:3 default.
-        if (temp >= 1.32f && temp <= 1.49f) {
+        if (ratio >= 1.32f && ratio <= 1.49f) {
             currentRatio = ScreenRatio.Ratio43;
             uiRange = 0.76f;
-        } else if (temp > 1.49f && temp <= 1.59f) {
+        } else if (ratio > 1.49f && ratio <= 1.59f) {
             currentRatio = ScreenRatio.Ratio32;
             uiRange = 0.67f;
-        } else if (temp > 1.59f && temp <= 1.74f) {
+        } else if (ratio > 1.59f && ratio <= 1.74f) {
             currentRatio = ScreenRatio.Ratio1610;
             uiRange = 0.62f;
-        } else if (temp > 1.74f) {
+        } else if (ratio > 1.74f) {
             currentRatio = ScreenRatio.Ratio169;
             uiRange = 0.57f;
         } else {// if aspect ratios do not match, default to 4:3

@@ -37,15 +37,15 @@ public class ShopUpgrade : MonoBehaviour {
         nextUpgradeCost = (currentLevel + 1) * 500 + 500;
         nodes = new ShopUpgradeNode[nodeNum];
         for (int i = 0; i < nodeNum; i++) {
-            ShopUpgradeNode temp = Instantiate(nodeTemplate) as ShopUpgradeNode;
-            temp.transform.parent = transform;
+            ShopUpgradeNode node = Instantiate(nodeTemplate) as ShopUpgradeNode;
+            node.transform.parent = transform;
             // Nodes are spaced evenly from padding: totalSpace 10 and nodeNum 5 give x = padding +
             // 0, 2, 4, 6, 8.
-            temp.transform.localPosition = new Vector3(padding + totalSpace * i / nodeNum, 0f, 0f);
-            temp.name = "Upgrade " + i;
+            node.transform.localPosition = new Vector3(padding + totalSpace * i / nodeNum, 0f, 0f);
+            node.name = "Upgrade " + i;
             // The first currentLevel nodes are green, the rest red.
-            temp.PaintNode(currentLevel > i);
-            nodes[i] = temp;
+            node.PaintNode(currentLevel > i);
+            nodes[i] = node;
         }
 
         goldTM.text = Global.player.moneys + string.Empty;

@@ -16,10 +16,10 @@ public class SwipeController : MonoBehaviour {
 	void Awake()
 	{
 		Vector3 initialPos = transform.position;
-		float realDead = Screen.width * 0.1f;
+		float sideDead = Screen.width * 0.1f;
 		float topDead = Screen.height * 0.1f;
 		
-		inputDeadZone = realDead>topDead?topDead:realDead;
+		inputDeadZone = sideDead>topDead?topDead:sideDead;
 		
 		GameObject obj = new GameObject("Line");
         obj.transform.position = initialPos;    
