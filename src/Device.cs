@@ -36,19 +36,19 @@ public static class Device {
         // with range 0.76. Ratios below 1.32 fall to the 4:3 default.
         if (ratio >= 1.32f && ratio <= 1.49f) {
             currentRatio = ScreenRatio.Ratio43;
-            uiRange = 0.76f;
+            uiRange = UIParams.limit43;
         } else if (ratio > 1.49f && ratio <= 1.59f) {
             currentRatio = ScreenRatio.Ratio32;
-            uiRange = 0.67f;
+            uiRange = UIParams.limit32;
         } else if (ratio > 1.59f && ratio <= 1.74f) {
             currentRatio = ScreenRatio.Ratio1610;
-            uiRange = 0.62f;
+            uiRange = UIParams.limit1610;
         } else if (ratio > 1.74f) {
             currentRatio = ScreenRatio.Ratio169;
-            uiRange = 0.57f;
+            uiRange = UIParams.limit169;
         } else {// if aspect ratios do not match, default to 4:3
             currentRatio = ScreenRatio.Ratio43;
-            uiRange = 0.76f;
+            uiRange = UIParams.limit43;
         }
 
         return currentRatio;
