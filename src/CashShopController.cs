@@ -184,15 +184,15 @@ private int     pendingASRequest = -1;
 
     public static void onPurchased(PurchasableItem item)
     {
-        if (item == disableAds)
+        if ((object)item == (object)disableAds)
         {
             instance.TransactionSuccesful("0");
         }
-        else if (item == unlockTeams)
+        else if ((object)item == (object)unlockTeams)
         {
             instance.TransactionSuccesful("1");
         }
-        else if (item == doublePack)
+        else if ((object)item == (object)doublePack)
         {
             instance.TransactionSuccesful("2");
         }
