@@ -275,9 +275,10 @@ public class RuleTests : GameTest
     {
         Play("wait 4", "click Free", "wait 0.5", "click FreeKick", "wait 1", "click Continue", "wait 3", "touch CameraControl");
         Assert.Equal(Color.white, EngineHost.Find("CameraControl").renderer.material.color);
-        Vector3 spot = EngineHost.Find("CameraAnchor").transform.position;
+        Transform anchor = EngineHost.Find("CameraAnchor").transform;
+        Vector3 spot = anchor.position;
         Then("swipe -150 200 0.2", "wait 2.9");
-        Vector3 moved = EngineHost.Find("CameraAnchor").transform.position;
+        Vector3 moved = anchor.position;
         Assert.Equal(spot.x, moved.x);
         Assert.InRange(moved.z, spot.z + 0.5f, spot.z + 1);
     }
